@@ -23,9 +23,7 @@ namespace Firebase.Droid
         public override void OnMessageReceived(RemoteMessage message)
         {
             Log.Debug(TAG, "From: " + message.From);
-            // GetNotification() is null for data-only messages, so reading Body here throws for
-            // them.
-            Log.Debug(TAG, "Notification Message Body: " + message.GetNotification().Body);
+            Log.Debug(TAG, "Notification Message Body: " + message.GetNotification()?.Body);
         }
         #endregion
     }

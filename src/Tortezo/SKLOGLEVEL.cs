@@ -1,0 +1,10 @@
+namespace Tortezo
+{
+	public enum SKLOGLEVEL
+	{
+		SKLOGLEVEL_DEBUG,
+		SKLOGLEVEL_INFO,
+		SKLOGLEVEL_WARNING,
+		SKLOGLEVEL_ERROR
+	}
+}
