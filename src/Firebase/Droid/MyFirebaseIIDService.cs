@@ -48,13 +48,13 @@ namespace Firebase.Droid
                 arguments.Add("token", token);
                 arguments.Add("os", "Android");
 
-                // A new client is created per call; this local hides the field of the same name,
-                // so the field is never used.
-                HttpClient httpClient = new HttpClient();
+                // A new client is created per call and disposed with its response; this local
+                // hides the field of the same name, so the field is never used.
+                using HttpClient httpClient = new HttpClient();
                 HttpRequestMessage req = new HttpRequestMessage(HttpMethod.Post, url);
                 req.Content = new FormUrlEncodedContent(arguments);
 
-                HttpResponseMessage response = await httpClient.SendAsync(req);
+                using HttpResponseMessage response = await httpClient.SendAsync(req);
 
                 Log.Debug(TAG, "HTTP Status: " + response.StatusCode);
                 string text = await response.Content.ReadAsStringAsync();
