@@ -20,8 +20,6 @@ namespace Firebase.Droid
     {
         #region Fields
         const string TAG = "MyFirebaseIIDService";
-
-        HttpClient httpClient = new HttpClient();
         #endregion
 
         #region FirebaseInstanceIdService
@@ -48,8 +46,7 @@ namespace Firebase.Droid
                 arguments.Add("token", token);
                 arguments.Add("os", "Android");
 
-                // A new client is created per call and disposed with its response; this local
-                // hides the field of the same name, so the field is never used.
+                // A new client is created per call and disposed with its response.
                 using HttpClient httpClient = new HttpClient();
                 HttpRequestMessage req = new HttpRequestMessage(HttpMethod.Post, url);
                 req.Content = new FormUrlEncodedContent(arguments);
